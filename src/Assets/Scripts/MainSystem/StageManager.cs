@@ -33,6 +33,7 @@ public class StageManager : MonoBehaviour
     {
         resultCanvas = GameObject.Find("ResultCanvas").GetComponent<Canvas>();
         source = gameObject.GetComponent<AudioSource>();
+        StageStart(); //ステージ開始
     }
 
     // Update is called once per frame
