@@ -87,6 +87,7 @@ public class Fairy : MonoBehaviour
 
         if(Movable)
         {
+            Flick(); //マウスのフリック
             if (Input.GetKey("s") ||
                 Input.GetKey("down") ||
                 flickDown)
