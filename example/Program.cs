@@ -94,8 +94,9 @@ public static class Play
         panel.AddComponent<Image>();
         foreach (string name in resultTexts)
         {
-            Put(name, 0, 0).transform.parent = panel.transform;
-            GameObject.Find(name).AddComponent<Text>();
+            GameObject text = Put(name, 0, 0);
+            text.transform.parent = panel.transform;
+            text.AddComponent<Text>();
         }
         GameObject advice = Put("Advice", 0, 0);
         advice.AddComponent<Text>();

@@ -83,9 +83,9 @@ namespace UnityEngine
                     Call(c, "Start");
                 }
             }
-            Each("FixedUpdate");
+            Send(Components(), "FixedUpdate");
             Physics();
-            Each("Update");
+            Send(Components(), "Update");
             foreach (Routine r in routines.ToArray())
             {
                 if (Alive(r.owner) && Time.time >= r.wake - 0.001f)
@@ -144,13 +144,13 @@ namespace UnityEngine
                     }
                     if (a.isTrigger || b.isTrigger)
                     {
-                        Send(a.gameObject, "OnTriggerEnter", b);
-                        Send(b.gameObject, "OnTriggerEnter", a);
+                        Send(a.gameObject.components, "OnTriggerEnter", b);
+                        Send(b.gameObject.components, "OnTriggerEnter", a);
                     }
                     else
                     {
-                        Send(a.gameObject, "OnCollisionEnter", new Collision { gameObject = b.gameObject });
-                        Send(b.gameObject, "OnCollisionEnter", new Collision { gameObject = a.gameObject });
+                        Send(a.gameObject.components, "OnCollisionEnter", new Collision { gameObject = b.gameObject });
+                        Send(b.gameObject.components, "OnCollisionEnter", new Collision { gameObject = a.gameObject });
                     }
                 }
             }
@@ -168,24 +168,14 @@ namespace UnityEngine
             return c.gameObject.activeInHierarchy && (b == null || b.enabled);
         }
 
-        static void Each(string method)
+        // Start済みで動いているコンポーネントに送る
+        static void Send(IEnumerable<Component> components, string method, params object[] args)
         {
-            foreach (Component c in Components())
+            foreach (Component c in components.ToArray())
             {
                 if (c.started && Alive(c))
                 {
-                    Call(c, method);
-                }
-            }
-        }
-
-        static void Send(GameObject target, string method, object arg)
-        {
-            foreach (Component c in target.components.ToArray())
-            {
-                if (c.started && Alive(c))
-                {
-                    Call(c, method, arg);
+                    Call(c, method, args);
                 }
             }
         }
