@@ -10,7 +10,7 @@ public class Advisor : MonoBehaviour {
     Text advice;
     StageManager stageManager;
     [SerializeField] float adviceSpan = 5;  // アドバイスの時間間隔
-    string[] basiceAdvices =
+    string[] basicAdvices =
     {
         "渦でウミガメを引き寄せてゴールを目指そう。",
         "ステージ毎に目標ゴール時間が設定されています。",
@@ -60,6 +60,6 @@ public class Advisor : MonoBehaviour {
     // フェアリーにアドバイスを表示
     void onTimer()
     {
-        this.advice.text = this.basiceAdvices[Random.Range(0,basiceAdvices.Length)];
+        this.advice.text = this.basicAdvices[Random.Range(0,basicAdvices.Length)];
     }
 }

@@ -80,7 +80,7 @@ public class StageManager : MonoBehaviour
     public int TimeBonusPoint()
     {
         TimerManager tm =GameObject.Find("TimerManager").GetComponent<TimerManager>();
-        int point = (expectedGoalTimeSecond - ((int)tm.Minite * 60 + (int)tm.Second)) * timeBonus;
+        int point = (expectedGoalTimeSecond - ((int)tm.Minute * 60 + (int)tm.Second)) * timeBonus;
         return point < 0 ? 0 : point;
     }
     /// <summary>
@@ -166,7 +166,7 @@ public class StageManager : MonoBehaviour
             TimerManager tm = GameObject.Find("TimerManager").GetComponent<TimerManager>();
             Transform result_panel = resultCanvas.transform.Find("ResultPanel");
             result_panel.transform.Find("SubjectText").GetComponent<Text>().text = string.Format("Stage {0}    Clear !!", stageName);
-            result_panel.transform.Find("ClearTimeText").GetComponent<Text>().text = string.Format("{0}:{1}", tm.Minite, tm.Second);
+            result_panel.transform.Find("ClearTimeText").GetComponent<Text>().text = string.Format("{0}:{1}", tm.Minute, tm.Second);
             result_panel.transform.Find("CheckAreaBonusPointText").GetComponent<Text>().text = string.Format("{0} pt", CAC_bonus_point);
             result_panel.transform.Find("VortexBonusPointText").GetComponent<Text>().text = string.Format("{0} pt", V_bonus_point);
             result_panel.transform.Find("DeductPointText").GetComponent<Text>().text = string.Format("△ {0} pt", deductPointTotal);

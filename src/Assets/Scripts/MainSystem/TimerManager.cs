@@ -7,7 +7,7 @@ public class TimerManager : MonoBehaviour
 {
     float time;    //プレイ時間(秒)
     StageManager sm;   //ステージマネージャーのスクリプト
-    public uint Minite { get { return (uint)time / 60; } }
+    public uint Minute { get { return (uint)time / 60; } }
     public uint Second { get { return (uint)time % 60; } }
     // Use this for initialization
     void Start()
