@@ -120,8 +120,8 @@ public class StageManager : MonoBehaviour
             status = Status.GameOver;
 
             int deduct_total_point = deductPointTotal + deduct_point;
-            int CACBonus_point = CheckAreaBonusPoint();
-            int total_point = -deduct_total_point + CACBonus_point; //合計ポイント
+            int check_area_bonus_point = CheckAreaBonusPoint();
+            int total_point = -deduct_total_point + check_area_bonus_point; //合計ポイント
 
             Transform result_panel = resultCanvas.transform.Find("ResultPanel");
             result_panel.GetComponent<Image>().color = Color.red;
@@ -134,7 +134,7 @@ public class StageManager : MonoBehaviour
                 result_panel.transform.Find("SubjectText").GetComponent<Text>().text = message;
             }
             result_panel.transform.Find("ClearTimeText").GetComponent<Text>().text = string.Format("-------");
-            result_panel.transform.Find("CheckAreaBonusPointText").GetComponent<Text>().text = string.Format("{0} pt", CACBonus_point);
+            result_panel.transform.Find("CheckAreaBonusPointText").GetComponent<Text>().text = string.Format("{0} pt", check_area_bonus_point);
             result_panel.transform.Find("VortexBonusPointText").GetComponent<Text>().text = string.Format("-------");
             result_panel.transform.Find("DeductPointText").GetComponent<Text>().text = string.Format("△ {0} pt", deduct_total_point);
             result_panel.transform.Find("TimeBonusPointText").GetComponent<Text>().text = string.Format("-------");
@@ -159,18 +159,18 @@ public class StageManager : MonoBehaviour
             GameObject.Find("Fairy").GetComponent<Fairy>().Movable = false;
             status = Status.Clear;
             source.PlayOneShot(ClearSound);
-            int CAC_bonus_point = CheckAreaBonusPoint();
-            int V_bonus_point = VortexBonusPoint();
-            int T_bonus_point = TimeBonusPoint();
-            int total_point = V_bonus_point + T_bonus_point - deductPointTotal + CAC_bonus_point; //合計ポイント
+            int check_area_bonus_point = CheckAreaBonusPoint();
+            int vortex_bonus_point = VortexBonusPoint();
+            int time_bonus_point = TimeBonusPoint();
+            int total_point = vortex_bonus_point + time_bonus_point - deductPointTotal + check_area_bonus_point; //合計ポイント
             TimerManager tm = GameObject.Find("TimerManager").GetComponent<TimerManager>();
             Transform result_panel = resultCanvas.transform.Find("ResultPanel");
             result_panel.transform.Find("SubjectText").GetComponent<Text>().text = string.Format("Stage {0}    Clear !!", stageName);
             result_panel.transform.Find("ClearTimeText").GetComponent<Text>().text = string.Format("{0}:{1}", tm.Minute, tm.Second);
-            result_panel.transform.Find("CheckAreaBonusPointText").GetComponent<Text>().text = string.Format("{0} pt", CAC_bonus_point);
-            result_panel.transform.Find("VortexBonusPointText").GetComponent<Text>().text = string.Format("{0} pt", V_bonus_point);
+            result_panel.transform.Find("CheckAreaBonusPointText").GetComponent<Text>().text = string.Format("{0} pt", check_area_bonus_point);
+            result_panel.transform.Find("VortexBonusPointText").GetComponent<Text>().text = string.Format("{0} pt", vortex_bonus_point);
             result_panel.transform.Find("DeductPointText").GetComponent<Text>().text = string.Format("△ {0} pt", deductPointTotal);
-            result_panel.transform.Find("TimeBonusPointText").GetComponent<Text>().text = string.Format("{0} pt", T_bonus_point);
+            result_panel.transform.Find("TimeBonusPointText").GetComponent<Text>().text = string.Format("{0} pt", time_bonus_point);
             if (total_point > 0)
             {
                 result_panel.transform.Find("TotalPointText").GetComponent<Text>().text = string.Format("{0} pt", total_point);
